@@ -20,8 +20,13 @@ public class AutoDestroy : MonoBehaviour {
 	int timeDestroy;
 	// Use this for initialization
 	void Start () {
-
-
+		if(isDestroy){
+			StartCoroutine(Destroy());
+		}else if(isDespawn){
+			StartCoroutine(Despawn());
+		}else if(isHide){
+			StartCoroutine(Hide());
+		}
 	}
 	
 

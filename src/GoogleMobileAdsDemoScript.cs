@@ -42,6 +42,9 @@ public class GoogleMobileAdsDemoScript : Singleton<GoogleMobileAdsDemoScript> {
 		rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 		// Called when the ad click caused the user to leave the application.
 		rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
+
+		// The first interstitial, so that the first scene change has one to show.
+		RequestInterstitial1();
 	}
 
 	public void Update()

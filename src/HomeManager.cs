@@ -23,10 +23,12 @@ public class HomeManager : Singleton<HomeManager>
         StartCoroutine(delayShowBanner());
         MoveMotor();
         LoadGame();
+        LoadBtnSound();
     }
     IEnumerator delayShowBanner()
     {
         yield return new WaitForSeconds(0.5f);
+        GameManager.ShowBanner();
     }
     /// <summary>
     /// Every save key except the coin count is wiped each time the home scene starts, so check-in,

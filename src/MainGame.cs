@@ -30,6 +30,7 @@ public class MainGame : Singleton<MainGame>
     IEnumerator delayShowBanner()
     {
         yield return new WaitForSeconds(0.5f);
+        GameManager.ShowBanner();
     }
     public void Load()
     {

@@ -81,6 +81,7 @@ public class MakeCake : Singleton<MakeCake> {
 
     IEnumerator delayShowBanner() {
         yield return new WaitForSeconds(0.5f);
+        GameManager.ShowBanner();
     }
 
     // Update is called once per frame

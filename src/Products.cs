@@ -40,6 +40,7 @@ public class Products : Singleton<Products>
     IEnumerator delayShowBanner()
     {
         yield return new WaitForSeconds(0.5f);
+        GameManager.ShowBanner();
     }
     
     void LoadTittle()
@@ -266,12 +267,11 @@ public class Products : Singleton<Products>
             {
                 popupBuy.SetActive(false);
             });
-            // Type 0 writes the "ProductsidLockToys" key family, which LoadLock does not read;
-            // only type 1 changes a lock LoadLock shows.
+            // Type 0 unlocks a title and type 1 an item, under the keys LoadLock reads.
             switch (Products.Instance.idTypeChoose)
             {
                 case 0:
-                    PlayerPrefs.SetInt("ProductsidLockToys" + Products.Instance.idItemChoose, 1);
+                    PlayerPrefs.SetInt("ProductsidLockTittle" + Products.Instance.idItemChoose, 1);
                     break;
                 case 1:
                     PlayerPrefs.SetInt("ProductsidItems" + Products.Instance.idItemChoose, 1);

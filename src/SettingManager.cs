@@ -25,6 +25,16 @@ public class SettingManager : MonoBehaviour {
     [SerializeField]
     private Sprite[] listSpriteSound;
 
+    private void Start() {
+        StartCoroutine(delayLoadSpriteBtn());
+    }
+
+    // Short delay so ControllerSound has read its flags before the buttons show them.
+    IEnumerator delayLoadSpriteBtn() {
+        yield return new WaitForSeconds(0.1f);
+        LoadSpriteBtn();
+    }
+
     /// <summary>
     /// listBtn[2] is the sound button and listBtn[1] the music button. Sprites 0/1 are sound on/off
     /// and 2/3 are music on/off. A mute flag of 0 means not muted.

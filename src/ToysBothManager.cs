@@ -35,6 +35,7 @@ public class ToysBothManager : Singleton<ToysBothManager>  {
 
 	IEnumerator delayShowBanner(){
 		yield return new WaitForSeconds(0.5f);
+		GameManager.ShowBanner();
 	}
 
 	public void CheckFinish(){
