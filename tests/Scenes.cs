@@ -104,6 +104,7 @@ static class Scenes
         Coins();
         GameObject shelf = Obj("shelf", 16, 4);
         GameObject products = Obj("products", 16, 4, shelf, "products").Box().With<Animator>();
+        products.GetComponent<Animator>().enabled = false;
         Obj("checkIn", -8, 8).Box().Add<CheckInManager>(("popup", Obj("popup", 100, 200).With<Animator>().Off()), ("shadow", Obj("shadow", 100, 201).Off()),
             ("noteTime", Obj("noteTime", 100, 202)), ("txtTime", Obj("txtTime", 100, 203).AddComponent<Text>()),
             ("posNoteShow", Obj("noteShow", 100, 204).transform), ("posNoteHide", Obj("noteHide", 100, 205).transform),
@@ -131,10 +132,10 @@ static class Scenes
             ("listWater", Spills(0, -6)), ("listTrash", Spills(1, -8)), ("listSpriteWater", Sprites(4)), ("listSpriteTrash", Sprites(4)),
             ("shadownUI", Obj("shadowUI", 100, 221).Off()), ("popupDone", Obj("popupDone", 100, 222).Off()), ("errorToys", Obj("errorToys", 100, 223)));
 
-        GameObject Place(string tag, float x) => Obj(tag, x, 4, tag: tag).Box().With<Animator>();
+        GameObject Place(string tag, float x) { GameObject place = Obj(tag, x, 4, tag: tag).Box().With<Animator>(); place.GetComponent<Animator>().enabled = false; return place; }
         Obj("mainGame", 100, 230).Add<MainGame>(("toysBooth", Place("toysBooth", 4)), ("cashier", Place("cashier", 8)),
             ("competition", Place("competition", 12)), ("products", products), ("tableCake", Obj("tableCake", 100, 231)),
-            ("loading", Loading()), ("listArrow", Objs(5, i => Obj("arrow" + i, 100, 232).Off())));
+            ("loading", Loading()), ("listArrow", Objs(5, i => Obj("stepArrow" + i, 100, 232).Off())));
 
         GameObject[] customers = Objs(3, i =>
         {
