@@ -153,4 +153,16 @@ public class ShopTests : HostTest
         camera.BtnYes();
         Assert.True(UnityHost.QuitCalled);
     }
+
+    [Fact]
+    public void J6_coins_show_the_saved_balance_and_save_each_change()
+    {
+        Load("MainGame", () => { Scenes.Common(); Scenes.Coins(); });
+        Text text = Find("txtCoin").GetComponent<Text>();
+        Assert.Equal("100", text.text);
+        CoinManager.Instance.AddCoin(50);
+        Assert.Equal(("150", 150), (text.text, Saved("numberCoin")));
+        CoinManager.Instance.MinusCoin(30);
+        Assert.Equal(("120", 120), (text.text, Saved("numberCoin")));
+    }
 }
