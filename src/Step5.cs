@@ -116,14 +116,8 @@ public class Step5 : Singleton<Step5>
             }
 
         }
-        // These "Step4b" counts are overwritten right away by LoadText, which Load calls after
-        // LoadLock, so the meat counts shown come from the "Step4" keys.
-        numberItem0 = PlayerPrefs.GetInt("Step4b" + 0, 0);
-        numberItem1 = PlayerPrefs.GetInt("Step4b" + 1, 0);
-        numberItem2 = PlayerPrefs.GetInt("Step4b" + 2, 0);
-        numberItem3 = PlayerPrefs.GetInt("Step4b" + 3, 0);
-        numberItem4 = PlayerPrefs.GetInt("Step4b" + 4, 0);
-        numberItem5 = PlayerPrefs.GetInt("Step4b" + 5, 0);
+        // The meat stock is left as it is: UnityAds calls LoadLock after a rewarded ad, and reading
+        // the "Step4b" counts here emptied the stock that LoadText had shown.
 
     }
     private void LoadText()

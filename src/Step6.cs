@@ -19,6 +19,8 @@ public class Step6 : Singleton<Step6>
     }
     public void Load()
     {
+        // No box is chosen again, so going back to this step can end it once more.
+        idBox = 5;
         StartCoroutine(delayLoad());
     }
     /// <summary>

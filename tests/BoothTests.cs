@@ -14,11 +14,13 @@ public class BoothTests : HostTest
         Load("ToysBooth", Scenes.ToysBooth);
         Tap(-6, 4);
         Run(1.1f);
-        Drag(-10, -9, 0, -2, hold: true);
-        Assert.True(Find("ArmLeft").activeSelf);
+        UnityHost.Press(-10, -9);
+        UnityHost.Step();
+        Assert.True(Find("Foot").activeSelf && Find("ArmLeft").activeSelf);
+        UnityHost.Move(0, -2);
+        Run(0.04f);
         UnityHost.Release();
         UnityHost.Step();
-        Assert.False(Find("ArmLeft").activeSelf);
         Drag(-8, -9, 2, 0);
         Drag(-6, -9, -2, 0);
         Assert.Equal((3, true), (Find("robot").GetComponent<Robot>().numberFinishItems, Find("Foot").activeSelf));

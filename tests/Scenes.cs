@@ -256,7 +256,7 @@ static class Scenes
         UnityHost.Set(makeCake, "listItemsStep0", ingredients);
         makeCake.btnNext = Obj("btnNext", 100, 511).Off();
         makeCake.cusor = Obj("cusor", 100, 512);
-        makeCake.listPosCusor = Points(Enumerable.Range(0, 38).Select(i => (float)(100 + i % 2)).ToArray());
+        makeCake.listPosCusor = Points(Enumerable.Range(0, 19).SelectMany(i => new float[] { 200 + i, 0 }).ToArray());
 
         // Step 1: the bowl and its five items.
         GameObject bowl = Obj("bowl", 0, 0, steps[1]).Box();
