@@ -80,14 +80,18 @@ public class HubTests : HostTest
     }
 
     [Fact]
-    public void J9_no_tap_counts_before_check_in()
+    public void J9_no_tap_counts_before_check_in_or_before_cleaning()
     {
-        Saves(("isClean", 1), ("MainGameidFinishStep", 1));
-        Load("MainGame", Scenes.MainGame);
-        Run(0.6f);
-        Tap(4, 4);
-        Run(3.1f);
-        Assert.Equal(("MainGame", false), (UnityHost.Scene, Find("toysBooth").GetComponent<Animator>().enabled));
+        foreach (string done in new[] { "isClean", "isCheckIn" })
+        {
+            PlayerPrefs.DeleteAll();
+            Saves((done, 1), ("MainGameidFinishStep", 1));
+            Load("MainGame", Scenes.MainGame);
+            Run(0.6f);
+            Tap(4, 4);
+            Run(3.1f);
+            Assert.Equal(("MainGame", false), (UnityHost.Scene, Find("toysBooth").GetComponent<Animator>().enabled));
+        }
     }
 
     [Fact]

@@ -62,6 +62,7 @@ public class ShopTests : HostTest
         PlayerPrefs.SetInt("isMuteAll", 1);
         Load("Home", Scenes.Home);
         Image button = Find("btnMusic").GetComponent<Image>();
+        Assert.Equal(100, Saved("numberCoin"));
         Assert.Equal("sprite1", button.sprite.name);
         Assert.False(ControllerSound.Instance.audio0.enabled);
         HomeManager.Instance.BtnMusic();
