@@ -116,8 +116,8 @@ public class Step5 : Singleton<Step5>
             }
 
         }
-        // The meat stock is left as it is: UnityAds calls LoadLock after a rewarded ad, and reading
-        // the "Step4b" counts here emptied the stock that LoadText had shown.
+        // The meat stock is not touched here, so a refresh from UnityAds after a rewarded ad keeps
+        // the stock that LoadText loaded.
 
     }
     private void LoadText()
