@@ -88,11 +88,11 @@ namespace UnityEngine
         /// <summary>Carried out at the end of the frame.</summary>
         public static void Destroy(Object obj) => UnityHost.QueueDestroy(obj);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = UnityHost.Clone((original as GameObject) ?? ((Component)(Object)original).gameObject);
+            GameObject copy = UnityHost.Clone(original);
             copy.transform.position = position;
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components.First(c => c.GetType() == original.GetType());
+            return copy;
         }
     }
 

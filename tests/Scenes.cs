@@ -166,8 +166,9 @@ static class Scenes
             foreach ((string tag, float sx, float sy) in spots)
             {
                 GameObject spot = Obj(tag, x + sx, 4 + sy, toy, tag).Box().With<SpriteRenderer>().With<Animator>();
-                if (name == "robot") spot.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
-                if (name == "robot") spot.Off();
+                if (name != "robot") continue;
+                spot.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+                spot.Off();
             }
             Obj(name + "Hint", x, 5, toy).With<SpriteRenderer>();
             Obj(name + "Last", x, 5, toy);
