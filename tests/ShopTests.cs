@@ -122,7 +122,6 @@ public class ShopTests : HostTest
         settings.BtnMusic();
         Assert.Equal(("sprite3", 1), (music.sprite.name, Saved("isMuteMusic")));
 
-        GameManager.ShowBanner();
         settings.BtnHome();
         Run(1.1f);
         Assert.Equal("Home", UnityHost.Scene);
