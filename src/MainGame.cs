@@ -18,6 +18,7 @@ public class MainGame : Singleton<MainGame>
     [SerializeField] GameObject products;
     [SerializeField] GameObject loading;
     public int idFinishStep;
+    bool isLoadScenes;
     [SerializeField] GameObject[] listArrow;
     // Start is called before the first frame update
     void Start()
@@ -131,6 +132,9 @@ public class MainGame : Singleton<MainGame>
     /// </summary>
     public IEnumerator delayLoadScenes(GameObject obj, string nameScenes)
     {
+        // Only the first tap loads; another during the wait starts no second load.
+        if (isLoadScenes) yield break;
+        isLoadScenes = true;
         ControllerSound.Instance.Sound2(2);
         obj.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(1);

@@ -238,14 +238,16 @@ public class MakeCake : Singleton<MakeCake> {
             GameManager.HideBanner();
             loading.SetActive(true);
 
-            // Show sets idStep to the previous step, so the switch below resets the step being
-            // returned to. Show's own idTutorial increment is overwritten there.
+            // Show sets idStep to the previous step. The switch below runs for the step being left,
+            // so Next finds it ready to play again, and then for the step being returned to, whose
+            // idTutorial is the one kept. Show's own idTutorial increment is overwritten there.
+            int stepLeft = idStep;
             Show(idStep - 1);
 
             btnNext.SetActive(false);
 
-            // There is no case 8, because after Show idStep is at most 7.
-            switch (idStep) {
+            // There is no case 8, so a step 8 that is left keeps its coins and its count.
+            for (int step = stepLeft; step >= idStep; step--) switch (step) {
                 case 0:
                     fridge.GetComponent<BoxCollider2D>().enabled = true;
                     listDoorFridge[0].SetActive(true);
@@ -279,6 +281,9 @@ public class MakeCake : Singleton<MakeCake> {
                     idStep3 = 0;
                     break;
                 case 4:
+                    // Step 4 reloads itself after each stacked patty, so it is reset only when
+                    // returned to; reset when left, it would ask again for the oil already poured.
+                    if (step == stepLeft) break;
                     //tutorial chiên trứng
                     idTutorial = 12;
                     Step4.Instance.Load();

@@ -116,8 +116,8 @@ public class Step4 : Singleton<Step4>
         numberItem3 = PlayerPrefs.GetInt("Step4" + 3, 0);
         numberItem4 = PlayerPrefs.GetInt("Step4" + 4, 0);
         numberItem5 = PlayerPrefs.GetInt("Step4" + 5, 0);
-        // After this 0.5 s wait the order and the tools are reset. A stack during the wait would
-        // still see the old idStep4.
+        // After this 0.5 s wait the order and the tools are reset. The pan tap that starts it has
+        // already moved idStep4 past 7, so it cannot stack again during the wait.
         yield return new WaitForSeconds(0.5f);
 
         // The stored order id indexes listSpriteOrderMeat, so it must stay within that array.
@@ -263,12 +263,10 @@ public class Step4 : Singleton<Step4>
                     // Each patty already stacked lifts the target by 0.1, so with 3 on the stack
                     // this patty lands 0.3 above listPosMeat[1]. The counts are read when the
                     // tween starts, after the increment below.
-                    meatCooking.transform.DOMove(new Vector3(listPosMeat[1].position.x, listPosMeat[1].position.y + (numberItem0 + numberItem1 + numberItem2 + numberItem3 + numberItem4 + numberItem5)* 0.1f, listPosMeat[1].position.z), 1f);
+                    meatCooking.transform.DOMove(new Vector3(listPosMeat[1].position.x, listPosMeat[1].position.y + (numberItem0 + numberItem1 + numberItem2 + numberItem3 + numberItem4 + numberItem5)* 0.1f, listPosMeat[1].position.z), 1f).OnComplete(() => {
+                        meatCooking.GetComponent<SpriteRenderer>().sortingOrder = numberMeat;
+                    });
                 });
-
-                // This runs immediately, before the 1 s tweens finish, so the order is set for the
-                // patty's final place.
-                meatCooking.GetComponent<SpriteRenderer>().sortingOrder = numberMeat;
 
 
                 //Nếu meat pan cooking == burger yêu cầu
@@ -283,7 +281,9 @@ public class Step4 : Singleton<Step4>
                 else
                 {
                     // Either way the round reloads, which resets idStep4 to 0 so another patty can
-                    // be fried.
+                    // be fried. Until then the state leaves 7 at once, as AddStep4 makes it 8 for a
+                    // match, so a second pan tap during the reload's wait stacks nothing.
+                    Singleton<MakeCake>.Instance.idStep4 = 8;
                     StartCoroutine(delayLoad());
                 }
 

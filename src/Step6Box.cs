@@ -51,6 +51,9 @@ public class Step6Box : MonoBehaviour
     public void Undo()
     {
         Singleton<ControllerSound>.Instance.Sound2(5);
+        // A show tween still running would outlast these and leave the box at the show spot.
+        gameObject.transform.DOKill();
+        isMove = false;
         gameObject.transform.DOMove(posStart, 0.7f);
         gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.7f);
         gameObject.GetComponent<SpriteRenderer>().sortingOrder = 1;

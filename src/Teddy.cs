@@ -86,10 +86,12 @@ public class Teddy : MonoBehaviour {
 		if(numberFinishItems <= 2){
 		// Counted before the wait, so two items landing within a second still count separately.
 		numberFinishItems += 1;
+		// Each call keeps its own count, so only the call that made it 3 finishes the toy.
+		int numberFinish = numberFinishItems;
 		yield return new WaitForSeconds(1);
 		SmartPool.Spawn(effectFinish,gameObject.transform.GetChild(1).transform.position,Quaternion.identity);
-		gameObject.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = listSpriteHurt[numberFinishItems];
-		if(numberFinishItems == 3){
+		gameObject.transform.GetChild(1).GetComponent<SpriteRenderer>().sprite = listSpriteHurt[numberFinish];
+		if(numberFinish == 3){
 			// Set before the toy moves back, so OnMouseUp cannot bring a finished toy forward
 			// again.
 			isFinish = true;

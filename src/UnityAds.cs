@@ -97,8 +97,7 @@ public class UnityAds : MonoBehaviour {
     }
     /// <summary>
     /// Unlike ShowRewardedAd, this skips the IsReady check and always calls Show. The callback is
-    /// stored in a field and stays there after the ad ends, so a later Finished result from either
-    /// method will run it again unless it is replaced.
+    /// stored in a field until this ad's result comes back, so it runs for this ad alone.
     /// </summary>
     public void showRewardedAd (System.Action onFinished) {
         // Stored before Show so the handler can find it when the result comes back.
@@ -190,5 +189,7 @@ public class UnityAds : MonoBehaviour {
                 Debug.LogError ("The ad failed to be shown.");
                 break;
         }
+        // Whatever the result, the callback belonged to this ad and is not kept for a later one.
+        onFinished = null;
     }
 }

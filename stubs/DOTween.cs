@@ -1,8 +1,9 @@
 // Replacement for DOTween (DG.Tweening), written from its callers in src/: not DOTween's code.
 // DOMove and DOScale move a transform's position or scale from where it was when the tween began to
-// the target, linearly over the duration, end exactly on the target and then call OnComplete. The
-// host advances the tweens once a frame; a tween goes on while its object is inactive and stops when
-// the object is destroyed. Every ease is run as a linear curve.
+// the target, linearly over the duration, end exactly on the target and then call OnComplete; DOKill
+// stops a transform's tweens where they are, without OnComplete. The host advances the tweens once a
+// frame; a tween goes on while its object is inactive and stops when the object is destroyed. Every
+// ease is run as a linear curve.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,6 +33,8 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
             DOTween.Add(new Tweener { target = target, isScale = true, from = target.localScale, to = endValue, duration = duration });
+
+        public static void DOKill(this Transform target) => DOTween.Kill(target);
     }
 
     public static class DOTween
@@ -61,6 +64,8 @@ namespace DG.Tweening
                 tween.onComplete?.Invoke();
             }
         }
+
+        internal static void Kill(Transform target) => tweens.RemoveAll(tween => tween.target == target);
 
         public static void Clear() => tweens.Clear();
     }

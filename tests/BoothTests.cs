@@ -197,6 +197,9 @@ public class BoothTests : HostTest
         bool called = false;
         UnityAds.unityAds.showRewardedAd(() => called = Saved("ProductsidLockTittle2") == 1);
         Assert.True(called);
+        called = false;
+        shelf.BtnOkAds();
+        Assert.False(called);
     }
 
     [Fact]

@@ -124,6 +124,19 @@ public class BurgerTests : HostTest
         Assert.Same(ControllerSound.Instance.listSound[17], ControllerSound.Instance.audio2.heardClip);
         Run(0.7f);
         Assert.Equal((true, false, 4f), (Next, Find("knife").activeSelf, Find("bun").transform.position.x));
+        Kitchen.BtnBack();
+        Run(2.1f);
+        Tap(0, 4);
+        Tap(6, 0);
+        Run(5.1f);
+        Tap(0, 4);
+        Drag(-6, -6, 0, 0);
+        Run(2.1f);
+        Kitchen.BtnNext();
+        Run(2.1f);
+        Drag(-6, -6, 0, 0);
+        Run(2.7f);
+        Assert.Equal((3, true, 4f), (Kitchen.idStep, Next, Find("bun").transform.position.x));
     }
 
     [Fact]
@@ -149,6 +162,7 @@ public class BurgerTests : HostTest
                 Run(seconds);
             }
             Tap(6, 0);
+            Tap(0, 0);
             Tap(0, 0);
             Run(0.6f);
         }
