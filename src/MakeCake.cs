@@ -112,9 +112,9 @@ public class MakeCake : Singleton<MakeCake> {
             SmartPool.Spawn(effectFinish, this.gameObject.transform.position, Quaternion.identity);
             ControllerSound.Instance.Sound3(14);
         }
-        // The float cast keeps the division from being an integer one. For example, 3 actions fill
+        // The float divisor keeps the division from being an integer one. For example, 3 actions fill
         // 3/6 = 0.5.
-        listUI[0].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().fillAmount = idStep0 / (float)6;
+        listUI[0].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().fillAmount = idStep0 / 6f;
     }
 
     public void AddStep1() {

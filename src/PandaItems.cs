@@ -23,7 +23,7 @@ public class PandaItems : MonoBehaviour
             Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // A lerp factor of 50 is above 1, so the tool jumps straight to the pointer each
             // frame.
-            transform.position = Vector3.Lerp(transform.position, new Vector2(mousePos.x, mousePos.y), 50 * 1);
+            transform.position = Vector3.Lerp(transform.position, new Vector2(mousePos.x, mousePos.y), 50);
         }
     }
     private void OnMouseDown()

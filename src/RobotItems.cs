@@ -23,7 +23,7 @@ public class RobotItems : MonoBehaviour
         if (isRun)
         {
             Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            transform.position = Vector3.Lerp(transform.position, new Vector2(mousePos.x, mousePos.y), 50 * 1);
+            transform.position = Vector3.Lerp(transform.position, new Vector2(mousePos.x, mousePos.y), 50);
         }
     }
     /// <summary>

@@ -81,8 +81,8 @@ public class Step2 : Singleton<Step2>
         Ray screenPointToRay = Camera.main.ScreenPointToRay(Input.mousePosition);  //Take Ray
         // A 2D raycast from the screen point is used rather than OnMouseDown, so the door and the
         // switch share one handler keyed on tag.
-        RaycastHit2D hit2D = Physics2D.Raycast((Vector2)screenPointToRay.origin,   //Dùng RaycastHit2D hit với thông số lấy giá trị từ Ray
-            (Vector2)screenPointToRay.direction,
+        RaycastHit2D hit2D = Physics2D.Raycast(screenPointToRay.origin,   //Dùng RaycastHit2D hit với thông số lấy giá trị từ Ray
+            screenPointToRay.direction,
             float.PositiveInfinity);
 
         // A miss returns a falsy hit through RaycastHit2D's implicit bool conversion, and its

@@ -159,8 +159,8 @@ public class Step4 : Singleton<Step4>
     private void CastRay()
     {
         Ray screenPointToRay = Camera.main.ScreenPointToRay(Input.mousePosition);  //Take Ray
-        RaycastHit2D hit2D = Physics2D.Raycast((Vector2)screenPointToRay.origin,   //Dùng RaycastHit2D hit với thông số lấy giá trị từ Ray
-            (Vector2)screenPointToRay.direction,
+        RaycastHit2D hit2D = Physics2D.Raycast(screenPointToRay.origin,   //Dùng RaycastHit2D hit với thông số lấy giá trị từ Ray
+            screenPointToRay.direction,
             float.PositiveInfinity);
 
         if (hit2D)  //Nếu RaycastHit2D hit = true
