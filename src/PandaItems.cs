@@ -10,7 +10,7 @@ public class PandaItems : MonoBehaviour
     bool isRun;
     public int idItem;
     [SerializeField] GameObject effectFinish;
-    int i;
+    int idStatusSound;
     void Start()
     {
         posStart = gameObject.transform.localPosition;
@@ -28,9 +28,9 @@ public class PandaItems : MonoBehaviour
     }
     private void OnMouseDown()
     {
-        // i sequences the sound: 1 on press, 2 after the first contact sound, 0 after release, so
-        // that sound plays once per drag.
-        i = 1;
+        // idStatusSound sequences the sound: 1 on press, 2 after the first contact sound, 0 after
+        // release, so that sound plays once per drag.
+        idStatusSound = 1;
         Singleton<ControllerSound>.Instance.Sound1(6);
     }
     private void OnMouseDrag()
@@ -54,9 +54,9 @@ public class PandaItems : MonoBehaviour
     }
     void OnTriggerStay2D(Collider2D coll)
     {
-        if (i == 1)
+        if (idStatusSound == 1)
         {
-            i = 2;
+            idStatusSound = 2;
             Singleton<ControllerSound>.Instance.Sound2(9);
         }
         
@@ -67,7 +67,7 @@ public class PandaItems : MonoBehaviour
     }
     public void Undo()
     {
-        i = 0;
+        idStatusSound = 0;
         Singleton<ControllerSound>.Instance.Sound1(5);
         // Returns 3 units left and 1 down from the start point, while posStart is a local position
         // being compared with a world-space move.

@@ -34,19 +34,19 @@ public class PosItems : MonoBehaviour
         {
             if (idItems == 100)
             {
-                int a = coll.transform.parent.GetComponent<ProductItems>().idItems;
+                int idItemsDrop = coll.transform.parent.GetComponent<ProductItems>().idItems;
                 // A product can stand on only one spot: any spot already holding this product is
                 // emptied before it is placed here.
                 for (int i = 0; i < Singleton<Products>.Instance.listItemShow.Length; i++)
                 {
-                    if (Singleton<Products>.Instance.listItemShow[i].GetComponent<PosItems>().idItems == a)
+                    if (Singleton<Products>.Instance.listItemShow[i].GetComponent<PosItems>().idItems == idItemsDrop)
                     {
                         Singleton<Products>.Instance.listItemShow[i].GetComponent<PosItems>().idItems = 100;
                         Singleton<Products>.Instance.listItemShow[i].transform.GetChild(0).gameObject.SetActive(false);
                         PlayerPrefs.SetInt("PosItems" + i + "idItems", 100);
                     }
                 }
-                idItems = a;
+                idItems = idItemsDrop;
                 gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = Singleton<Products>.Instance.listSpriteItems[idItems];
                 gameObject.transform.GetChild(0).GetComponent<ProductItems>().idItems = idItems;
                 SmartPool.Spawn(effectFinish, gameObject.transform.position, Quaternion.identity);

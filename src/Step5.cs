@@ -90,8 +90,8 @@ public class Step5 : Singleton<Step5>
         // BtnSnack, so their lock objects are never switched here.
         for (int i = 1; i < 5; i++)
         {
-            int a = PlayerPrefs.GetInt("MakeCakeidLockSeasoning" + i, 0);
-            if (a == 0)
+            int numberLock = PlayerPrefs.GetInt("MakeCakeidLockSeasoning" + i, 0);
+            if (numberLock == 0)
             {
                 listLockSeasoning[i].SetActive(true);
             }
@@ -104,8 +104,8 @@ public class Step5 : Singleton<Step5>
         }
         for (int i = 1; i < 6; i++)
         {
-            int a = PlayerPrefs.GetInt("MakeCakeidLockSnack" + i, 0);
-            if (a == 0)
+            int numberLock = PlayerPrefs.GetInt("MakeCakeidLockSnack" + i, 0);
+            if (numberLock == 0)
             {
                 listLockSnack[i].SetActive(true);
             }
@@ -283,12 +283,12 @@ public class Step5 : Singleton<Step5>
         idItemChoose = id;
         // A stored value of 1 unlocks the seasoning. Any other value, including the default 0,
         // opens the rewarded-ad popup instead.
-        int a = PlayerPrefs.GetInt("MakeCakeidLockSeasoning" + id, 0);
+        int numberLock = PlayerPrefs.GetInt("MakeCakeidLockSeasoning" + id, 0);
         if (id == 0)
         {
-            a = 1;
+            numberLock = 1;
         }
-        if (a == 1)
+        if (numberLock == 1)
         {
             Singleton<ControllerSound>.Instance.Sound1(2);
             idSeasoningNow = id;
@@ -315,12 +315,12 @@ public class Step5 : Singleton<Step5>
     {
         idTypeChoose = 1;
         idItemChoose = id;
-        int a = PlayerPrefs.GetInt("MakeCakeidLockSnack" + id, 0);
+        int numberLock = PlayerPrefs.GetInt("MakeCakeidLockSnack" + id, 0);
         if (id == 0)
         {
-            a = 1;
+            numberLock = 1;
         }
-        if (a == 1)
+        if (numberLock == 1)
         {
             Singleton<ControllerSound>.Instance.Sound1(2);
             idSnackNow = id;

@@ -33,25 +33,25 @@ public class Step8Money : Singleton<Step8Money>
 
             }
                     isMove = true;
-            int a = 0;
+            int value = 0;
             // Coin type to value: 0=100, 1=10, 2=50, 3=2, 4=5, 5=1.
             switch (idItem)
 
             {
-                case 0: a = 100;
+                case 0: value = 100;
                     break;
-                case 1: a = 10;
+                case 1: value = 10;
                     break;
-                case 2: a = 50;
+                case 2: value = 50;
                     break;
-                case 3: a = 2;
+                case 3: value = 2;
                     break;
-                case 4: a = 5;
+                case 4: value = 5;
                     break;
-                case 5: a = 1;
+                case 5: value = 1;
                     break;
             }
-            Singleton<CoinManager>.Instance.AddCoin(a);
+            Singleton<CoinManager>.Instance.AddCoin(value);
             gameObject.transform.DOMove(coll.transform.position, 0.7f).OnComplete(() =>
             {
                 gameObject.SetActive(false);
