@@ -379,7 +379,6 @@ public class MakeCake : Singleton<MakeCake> {
                 listDoorFridge[2].SetActive(true);
                 AddStep0();
             }
-        } else {
         }
     }
     /// <summary>

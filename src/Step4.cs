@@ -66,7 +66,7 @@ public class Step4 : Singleton<Step4>
     [SerializeField]
     private GameObject oilBottle; //OilBottle item
     [SerializeField]
-    private GameObject saltBottle; //OilBottle item
+    private GameObject saltBottle; //SaltBottle item
     [SerializeField]
     private bool isMoveList; //isMoveList
     [SerializeField]
