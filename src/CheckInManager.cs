@@ -75,7 +75,7 @@ public class CheckInManager : Singleton<CheckInManager>
         yield return new WaitForSeconds(0.5f);
         popup.GetComponent<Animator>().enabled = true;
         yield return new WaitForSeconds(1.5f);
-        txtTime.GetComponent<Text>().enabled = true;
+        txtTime.enabled = true;
         // Minutes are not zero-padded, e.g. 9:05 shows as "9:5".
         txtTime.text = string.Empty + DateTime.Now.Hour + ":" + DateTime.Now.Minute;
         noteTime.transform.DOMove(posNoteShow.position, 1);

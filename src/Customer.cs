@@ -61,13 +61,13 @@ public class Customer : Singleton<Customer>
     }
     IEnumerator delayGo()
     {
-        this.gameObject.GetComponent<Customer>().idStatus = 1;
+        idStatus = 1;
         PlayerPrefs.SetInt("CustomeridStatus" + idCustomer, idStatus);
         this.gameObject.transform.DOMove(posEnd.position, timeSpeed);
         // The state flips to waiting half a second before the move tween ends, so timeSpeed must
         // be at least 0.5.
         yield return new WaitForSeconds(timeSpeed - 0.5f);
-        this.gameObject.GetComponent<Customer>().idStatus = 2;
+        idStatus = 2;
         PlayerPrefs.SetInt("CustomeridStatus" + idCustomer, idStatus);
         this.gameObject.GetComponent<SkeletonAnimation>().AnimationName = "idle";
         this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
@@ -87,7 +87,7 @@ public class Customer : Singleton<Customer>
         this.gameObject.transform.localEulerAngles = new Vector3(0, 180, 0);
         this.gameObject.transform.DOMove(posStart.position, timeSpeed);
         yield return new WaitForSeconds(timeSpeed - 0.5f);
-        this.gameObject.GetComponent<Customer>().idStatus = 0;
+        idStatus = 0;
         this.gameObject.GetComponent<SkeletonAnimation>().AnimationName = "idle";
     }
 }

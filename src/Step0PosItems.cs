@@ -14,7 +14,7 @@ public class Step0PosItems : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D coll) {
         // Only accepts the item whose idItem equals idPos and that isn't placed yet.
-        if (coll.gameObject.tag.Equals("items") && coll.GetComponent<Step0Item>().idItem == this.gameObject.GetComponent<Step0PosItems>().idPos && coll.GetComponent<Step0Item>().isMove == false) {
+        if (coll.gameObject.tag.Equals("items") && coll.GetComponent<Step0Item>().idItem == idPos && coll.GetComponent<Step0Item>().isMove == false) {
             coll.transform.DOMove(this.gameObject.transform.position, 0.5f).OnComplete(() => {
                 SmartPool.Spawn(effectFinish, coll.gameObject.transform.position, Quaternion.identity);
                 ControllerSound.Instance.Sound2(13);

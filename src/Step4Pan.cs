@@ -26,7 +26,7 @@ public class Step4Pan : MonoBehaviour
                 }
 
                 // The bottle is passed in so the coroutine can animate it and then hide it.
-                StartCoroutine(delayOil(coll.transform.gameObject));
+                StartCoroutine(delayOil(coll.gameObject));
             }
             //Nếu id đưa vào là spray
             else if (coll.gameObject.GetComponent<Step1Item>().idItem == 1 && Singleton<MakeCake>.Instance.idStep4 == 4)
@@ -38,7 +38,7 @@ public class Step4Pan : MonoBehaviour
                     Singleton<MakeCake>.Instance.cusor.SetActive(false);
                 }
 
-                StartCoroutine(delaySalt(coll.transform.gameObject));
+                StartCoroutine(delaySalt(coll.gameObject));
             }
         }
     }
